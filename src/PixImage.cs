@@ -110,9 +110,16 @@ namespace PixIt
             _picture.Dispose();
         }
 
+        /// <summary>
+        /// Works on a copy of the file's image: libgdiplus aborts when a decoded JPEG is rotated
+        /// after being drawn, and the copy leaves the file unlocked.
+        /// </summary>
         public void LoadImage()
         {
-            _picture = Image.FromFile(_originalFileName);
+            using (Image fileImage = Image.FromFile(_originalFileName))
+            {
+                _picture = new Bitmap(fileImage);
+            }
         }
 
         /// <summary>
