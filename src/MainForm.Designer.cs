@@ -175,6 +175,7 @@ namespace PixIt
 			this.fileNameText.Name = "fileNameText";
 			this.fileNameText.Size = new System.Drawing.Size(303, 20);
 			this.fileNameText.TabIndex = 2;
+			this.fileNameText.TextChanged += new System.EventHandler(this.fileNameText_TextChanged);
 			// 
 			// captionText
 			// 

@@ -532,6 +532,14 @@ namespace PixIt
 			}
 		}
 
+		void fileNameText_TextChanged(object sender, EventArgs e)
+		{
+			if (currentPix != null)
+			{
+				currentPix.FileName = fileNameText.Text;
+			}
+		}
+
 		/// <summary>
 		/// The preview is redrawn only when the caption box loses focus. TextChanged only stores
 		/// the text.
