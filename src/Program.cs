@@ -7,7 +7,7 @@ namespace PixIt
 {
 	public static class Program
 	{
-		public const string Usage = "PixIt.exe [-frame None|Thin|CaptionBottom|CaptionTop|Wide] [-color NAME|#RRGGBB] [-prefix TEXT] [-date TEXT] [picture ...]";
+		const string Usage = "PixIt.exe [-frame None|Thin|CaptionBottom|CaptionTop|Wide] [-color NAME|#RRGGBB] [-prefix TEXT] [-date TEXT] [picture ...]";
 
 		[STAThread]
 		static void Main(string[] args)
@@ -66,8 +66,9 @@ namespace PixIt
 				{
 					throw new ArgumentException("No value after " + args[i] + ".");
 				}
+				string option = args[i];
 				string value = args[++i];
-				switch (args[i - 1])
+				switch (option)
 				{
 					case "-frame":
 						if (!Enum.IsDefined(typeof(FrameType), value))
@@ -86,7 +87,7 @@ namespace PixIt
 						config.DateStamp = value;
 						break;
 					default:
-						throw new ArgumentException("Unknown option " + args[i - 1] + ".");
+						throw new ArgumentException("Unknown option " + option + ".");
 				}
 			}
 
