@@ -29,8 +29,6 @@ namespace PixIt
 				launchColorPickerButton.Enabled = false;
 			}
 
-			LoadImages(config);
-			
 			// The text colour defaults to whichever of black or white contrasts with the frame. A
 			// brightness above 0.5 picks black.
 			if (config.FrameColor.GetBrightness() > 0.5)
@@ -41,7 +39,21 @@ namespace PixIt
 			{
 				launchColorPickerButton.ForeColor = Color.White;
 			}
-			SelectFirstImage();
+
+			// Loaded after the text colour is set, since a thumbnail can be clicked while loading.
+			LoadImages(config);
+
+			// With no picture loaded there is nothing to select, so Load More Pictures is offered.
+			if (allImagesPanel.Controls.Count == 0)
+			{
+				loadMorePixButton.Visible = true;
+			}
+			else
+			{
+				// A thumbnail clicked while loading is left first, so only one stays selected.
+				DeselectImage();
+				SelectFirstImage();
+			}
 		}
 
 		private void LoadImages(PixitConfig config)
@@ -116,9 +128,13 @@ namespace PixIt
 		{
 			PictureBox pbox = ((PictureBox)sender);
 			// The button colour is stored on the picture being left and marked as chosen, so
-			// SelectImage gives it back when that picture is picked again.
-			currentPix.TextColor = launchColorPickerButton.ForeColor;
-			currentPix.IsUserColor = true;
+			// SelectImage gives it back when that picture is picked again. While the pictures
+			// are still loading, none may be selected yet.
+			if (currentPix != null)
+			{
+				currentPix.TextColor = launchColorPickerButton.ForeColor;
+				currentPix.IsUserColor = true;
+			}
 			DeselectImage();
 			SelectImage(pbox);
 		}
@@ -211,15 +227,15 @@ namespace PixIt
 			{
 				result = frame;
 			}
-			//if the new image has lesser width and greater height
-			else if (frame.Width > picture.Width && frame.Height < picture.Height)
+			//if the new image has no greater width and greater height
+			else if (frame.Width >= picture.Width && frame.Height < picture.Height)
 			{
 				result.Height = frame.Height;
 				result.Width = (int)(frame.Height * pictureAspectRatio);
 
 			}
-			//if the new image has greater width and lesser height
-			else if (frame.Width < picture.Width && frame.Height > picture.Height)
+			//if the new image has greater width and no greater height
+			else if (frame.Width < picture.Width && frame.Height >= picture.Height)
 			{
 				result.Width = frame.Width;
 				result.Height = (int)(frame.Width / pictureAspectRatio);

@@ -122,6 +122,38 @@ namespace PixIt.Tests
 				Assert.Equal("framed_a.jpg", Find<TextBox>(form, "fileNameText").Text);
 				Assert.True(Find<GroupBox>(form, "picEditGroup").Enabled);
 			}
+
+			// A picture as wide as the thumbnail box and taller than it.
+			using (MainForm form = new MainForm())
+			{
+				form.Show();
+				int box = Find<FlowLayoutPanel>(form, "allImagesPanel").Width - 40;
+				form.Init(Program.ReadConfig(new[] { MakeJpeg("tall.jpg", box, box * 2) }));
+				Assert.Equal(new Size(box / 2, box), Thumbnail(form, 0).Image.Size);
+			}
+
+			// Thumbnails clicked while the batch is still loading.
+			using (MainForm form = new MainForm())
+			{
+				form.Show();
+				Find<FlowLayoutPanel>(form, "allImagesPanel").ControlAdded += (s, e) => Raise(e.Control.Controls[0], "OnClick");
+				form.Init(Program.ReadConfig(new[] { "-color", "Navy", Path.Combine(dir, "a.jpg"), Path.Combine(dir, "b.jpg") }));
+				Assert.Equal(new Size(800, 600), Preview(form).Size);
+				Assert.Equal(SystemColors.Control, Thumbnail(form, 1).Parent.BackColor);
+				Assert.Equal(Color.White, Find<Button>(form, "launchColorPickerButton").ForeColor);
+			}
+
+			// A batch in which no picture loads: the message is closed as the user would.
+			File.WriteAllText(Path.Combine(dir, "bad.jpg"), "not a picture");
+			using (Timer closer = new Timer())
+			{
+				closer.Tick += (s, e) => { foreach (Form message in Application.OpenForms.Cast<Form>().Where(f => !(f is MainForm)).ToArray()) message.Close(); };
+				closer.Start();
+				using (MainForm form = Open(Path.Combine(dir, "bad.jpg")))
+				{
+					Assert.True(Find<Button>(form, "loadMorePixButton").Visible);
+				}
+			}
 		}
 
 		[Fact]
