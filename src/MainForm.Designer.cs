@@ -139,7 +139,7 @@ namespace PixIt
 			// rotateRightButton
 			// 
 			this.rotateRightButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.rotateRightButton.Image = global::PixIt.Properties.Resources.RotateLeft;
+			this.rotateRightButton.Image = global::PixIt.Properties.Resources.RotateRight;
 			this.rotateRightButton.Location = new System.Drawing.Point(527, 25);
 			this.rotateRightButton.Name = "rotateRightButton";
 			this.rotateRightButton.Size = new System.Drawing.Size(31, 23);
@@ -150,7 +150,7 @@ namespace PixIt
 			// rotateLeftButton
 			// 
 			this.rotateLeftButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.rotateLeftButton.Image = global::PixIt.Properties.Resources.RotateRight;
+			this.rotateLeftButton.Image = global::PixIt.Properties.Resources.RotateLeft;
 			this.rotateLeftButton.Location = new System.Drawing.Point(483, 25);
 			this.rotateLeftButton.Name = "rotateLeftButton";
 			this.rotateLeftButton.Size = new System.Drawing.Size(29, 23);

@@ -279,13 +279,13 @@ namespace PixIt
 
 		void rotateRightButton_Click(object sender, EventArgs e)
 		{
-			currentPix.Picture.RotateFlip(RotateFlipType.Rotate270FlipNone);
+			currentPix.Picture.RotateFlip(RotateFlipType.Rotate90FlipNone);
 			mainImageBox.Image = GenerateCurrentImage();
 		}
 
 		void rotateLeftButton_Click(object sender, EventArgs e)
 		{
-			currentPix.Picture.RotateFlip(RotateFlipType.Rotate90FlipNone);
+			currentPix.Picture.RotateFlip(RotateFlipType.Rotate270FlipNone);
 			mainImageBox.Image = GenerateCurrentImage();
 		}
 

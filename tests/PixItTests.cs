@@ -260,15 +260,14 @@ namespace PixIt.Tests
 		{
 			using (MainForm form = Open(MakeJpeg("a.jpg", 800, 600)))
 			{
-				// rotateLeftButton shows the RotateRight image and turns clockwise: the red
-				// top-left corner goes to the top right.
-				Find<Button>(form, "rotateLeftButton").PerformClick();
+				// rotateRightButton turns clockwise: the red top-left corner goes to the top right.
+				Find<Button>(form, "rotateRightButton").PerformClick();
 				Bitmap preview = Preview(form);
 				Assert.Equal(new Size(600, 800), preview.Size);
 				Assert.True(Near(Color.Red, preview.GetPixel(590, 10)));
 
-				// rotateRightButton shows RotateLeft and turns anticlockwise, back to the start.
-				Find<Button>(form, "rotateRightButton").PerformClick();
+				// rotateLeftButton turns anticlockwise, back to the start.
+				Find<Button>(form, "rotateLeftButton").PerformClick();
 				preview = Preview(form);
 				Assert.Equal(new Size(800, 600), preview.Size);
 				Assert.True(Near(Color.Red, preview.GetPixel(10, 10)));
