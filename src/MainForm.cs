@@ -177,6 +177,7 @@ namespace PixIt
 		{
 			if (mainImageBox.Tag != null)
 			{
+				mainImageBox.Image.Dispose();
 				mainImageBox.Image = null;
 				PictureBox pbox = (PictureBox)mainImageBox.Tag;
 
@@ -280,12 +281,14 @@ namespace PixIt
 		void rotateRightButton_Click(object sender, EventArgs e)
 		{
 			currentPix.Picture.RotateFlip(RotateFlipType.Rotate90FlipNone);
+			mainImageBox.Image.Dispose();
 			mainImageBox.Image = GenerateCurrentImage();
 		}
 
 		void rotateLeftButton_Click(object sender, EventArgs e)
 		{
 			currentPix.Picture.RotateFlip(RotateFlipType.Rotate270FlipNone);
+			mainImageBox.Image.Dispose();
 			mainImageBox.Image = GenerateCurrentImage();
 		}
 
@@ -298,6 +301,7 @@ namespace PixIt
 				currentPix.TextColor = colorDialogMain.Color;
 				currentPix.IsUserColor = true;
 				launchColorPickerButton.ForeColor = currentPix.TextColor;
+				mainImageBox.Image.Dispose();
 				mainImageBox.Image = GenerateCurrentImage();
 			}
 		}
@@ -365,6 +369,10 @@ namespace PixIt
 			{
 				MessageBox.Show("An unexpected error occured while trying to save the image. " + ex.Message);
 				return;
+			}
+			finally
+			{
+				finalimage.Dispose();
 			}
 
 			//remove image from the form and select another one
@@ -564,6 +572,7 @@ namespace PixIt
 		{
 			if (currentPix != null)
 			{
+				mainImageBox.Image.Dispose();
 				mainImageBox.Image = GenerateCurrentImage();
 			}
 		}
