@@ -126,7 +126,7 @@ namespace PixIt
 
 		void pbox_Click(object sender, EventArgs e)
 		{
-			PictureBox pbox = ((PictureBox)sender);
+			PictureBox pbox = (PictureBox)sender;
 			// The button colour is stored on the picture being left and marked as chosen, so
 			// SelectImage gives it back when that picture is picked again. While the pictures
 			// are still loading, none may be selected yet.
@@ -318,8 +318,8 @@ namespace PixIt
 		/// </summary>
 		void RemoveCurrentImage()
 		{
-			//get the currenct image and it's pictureBox
-			PictureBox pbox = ((PictureBox)mainImageBox.Tag);
+			//get the current image and its pictureBox
+			PictureBox pbox = (PictureBox)mainImageBox.Tag;
 			//remove pix search info
 			DeselectImage();
 
@@ -498,9 +498,9 @@ namespace PixIt
 				SizeF datesize = gr.MeasureString(currentPix.DateStamp, fontDate);
 				// The date goes at the bottom right, 2 px inside the frame. A stamp too long to
 				// fit starts at the left edge.
-				int datex = (int)(image.Width - datesize.Width - frameSideSize - 2f * 1);
+				int datex = (int)(image.Width - datesize.Width - frameSideSize - 2f);
 				if (datex < 0) datex = 0;
-				int datey = (int)(image.Height - datesize.Height - frameBottom - 2f * 1);
+				int datey = (int)(image.Height - datesize.Height - frameBottom - 2f);
 				Point dateoffset = new Point(datex, datey);
 				Point dateoffsetShadow = new Point(datex + 1, datey + 1);
 
@@ -512,7 +512,7 @@ namespace PixIt
 
 			if (!String.IsNullOrEmpty(currentPix.Caption))
 			{
-				float emSize = (float)currentPix.Picture.Width / 30f;
+				float emSize = currentPix.Picture.Width / 30f;
 				Font font = new Font(FontFamily.GenericSansSerif, emSize);
 				SizeF size = gr.MeasureString(currentPix.Caption, font);
 				// This centres the caption horizontally. If the caption is wider than the canvas,
